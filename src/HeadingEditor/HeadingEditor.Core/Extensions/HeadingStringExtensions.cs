@@ -1,0 +1,6 @@
+namespace Umbraco.Extensions;
+
+public static class HeadingStringExtensions
+{
+    public static bool IsNotNullOrWhiteSpace(this string value) => !string.IsNullOrWhiteSpace(value);
+}
