@@ -3,6 +3,9 @@ using Bellenor.Umbraco.HeadingEditor.Core.Models;
 using Bellenor.Umbraco.HeadingEditor.Core.PropertyConverters;
 using Bellenor.Umbraco.HeadingEditor.Core.PropertyEditors;
 using Moq;
+using Newtonsoft.Json.Linq;
+using System;
+using System.IO;
 using Umbraco.Cms.Core.DependencyInjection;
 using Umbraco.Cms.Core.Models.PublishedContent;
 using Umbraco.Cms.Core.PropertyEditors;
@@ -46,5 +49,14 @@ public class HeadingEditorTests
         var converters = new PropertyValueConverterCollectionBuilder();
         new HeadingEditorComposer().Compose(Mock.Of<IUmbracoBuilder>(b => b.WithCollectionBuilder<PropertyValueConverterCollectionBuilder>() == converters));
         Assert.True(converters.Has<HeadingValueConverter>());
+    }
+
+    [Fact]
+    public void Manifest_OffersTheDataEditorWithAnElementThatExists()
+    {
+        var wwwroot = Path.Combine(AppContext.BaseDirectory, "../../../../HeadingEditor.Core/wwwroot");
+        var ui = JObject.Parse(File.ReadAllText(Path.Combine(wwwroot, "App_Plugins/HeadingEditor/umbraco-package.json")))["extensions"][0];
+        Assert.Equal(new HeadingDataEditor(Mock.Of<IDataValueEditorFactory>()).Alias, (string)ui["meta"]["propertyEditorSchemaAlias"]);
+        Assert.True(File.Exists(wwwroot + ui["element"]));
     }
 }
