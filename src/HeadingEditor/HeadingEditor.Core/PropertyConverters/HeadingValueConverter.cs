@@ -32,10 +32,10 @@ public class HeadingValueConverter : IPropertyValueConverter
     public object ConvertSourceToIntermediate(
         IPublishedElement owner,
         IPublishedPropertyType propertyType,
-        object inter,
+        object source,
         bool preview)
     {
-        var stringValue = inter?.ToString();
+        var stringValue = source?.ToString();
         if (string.IsNullOrWhiteSpace(stringValue))
         {
             return JsonConvert.SerializeObject(new HeadingModel());
