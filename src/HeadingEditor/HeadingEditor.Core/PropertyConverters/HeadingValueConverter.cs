@@ -44,13 +44,12 @@ public class HeadingValueConverter : IPropertyValueConverter
         // If the value is not valid JSON, wrap it in a HeadingModel structure
         if (!IsValidJson(stringValue))
         {
-            var headingModel = new HeadingModel
+            return JsonConvert.SerializeObject(new HeadingModel
             {
                 Heading = stringValue,
                 Level = 1,
                 CssLevel = 0
-            };
-            return JsonConvert.SerializeObject(headingModel);
+            });
         }
 
         // Otherwise return as is
